@@ -11,8 +11,9 @@ namespace DemoApplication
         static void Main(string[] args)
         {
             DemoApplication app = new DemoApplication();
-            // Passing false asks for display settings and plays the demo without the editor.
-            app.Run(false);
+            // --editor runs the editor; without it the program asks for display settings and plays
+            // the demo.
+            app.Run(args.Length > 0 && args[0] == "--editor");
         }
     }
 }

@@ -4,7 +4,6 @@ using Tao.OpenGl;
 using Graphics.TimeLine;
 using Graphics.Layers;
 using Graphics.Utility;
-using Graphics.Data;
 using Synchronization;
 using Synchronization.Signals;
 using Synchronization.Sources;

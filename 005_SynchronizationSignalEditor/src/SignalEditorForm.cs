@@ -9,7 +9,6 @@ using Graphics.Player;
 using Synchronization.Midi;
 using Synchronization.Recording;
 using Synchronization.Signals;
-using Synchronization.Signals.Local;
 using Synchronization.Signals.Transforms;
 using Synchronization.Sources;
 using Synchronization.Targets;

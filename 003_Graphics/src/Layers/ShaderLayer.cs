@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Tao.OpenGl;
 using Graphics.Shaders;
-using Graphics.Data;
 using Graphics.Utility;
 using Synchronization.Targets;
 using Synchronization.Signals;
