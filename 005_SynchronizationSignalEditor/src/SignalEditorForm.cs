@@ -165,7 +165,11 @@ namespace Synchronization.SignalEditor
 
 		private void UpdateRecordingSources()
 		{
-			
+			// A list box keeps the text its items had when added, so they are added again.
+			object[] sources = new object[listBoxRecordingSources.Items.Count];
+			listBoxRecordingSources.Items.CopyTo(sources, 0);
+			listBoxRecordingSources.Items.Clear();
+			listBoxRecordingSources.Items.AddRange(sources);
 		}
 
 		public bool ExitApplication
@@ -607,6 +611,7 @@ namespace Synchronization.SignalEditor
 			
 			clone.Description = "Clone of " + source.Description;
 			SignalManager.Instance.AddSource(clone);
+			UpdateSignalsAndTargets();
 		}
 
 		protected override void Dispose(bool disposing)
