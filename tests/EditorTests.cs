@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Graphics;
 using Synchronization.Midi;
 using Synchronization.Signals;
 using Synchronization.Signals.Transforms;
@@ -15,27 +14,6 @@ namespace Tests
 {
     public class EditorTests
     {
-        /// <summary>
-        /// Opens the editor on a new demo composition, runs the test and closes both.
-        /// </summary>
-        private static void WithEditor(System.Action<SignalEditorForm> test)
-        {
-            Gui.Run(() =>
-            {
-                DemoComposition demo = Gui.NewDemo();
-                SignalEditorForm editor = Gui.Editor(demo);
-                try
-                {
-                    test(editor);
-                }
-                finally
-                {
-                    editor.Close();
-                    demo.Dispose();
-                }
-            });
-        }
-
         private static void CreateConstant(SignalEditorForm editor, string description, string value)
         {
             Gui.Type(editor, "textBoxSignalDescription", description);
@@ -52,7 +30,7 @@ namespace Tests
         [Fact]
         public void EditorListsTheDemosTargets()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 IEnumerable<string> targets = Listed(editor, "listBoxSignalTarget");
                 Assert.Contains("Intro texture: Scale", targets);
@@ -64,7 +42,7 @@ namespace Tests
         [Fact]
         public void CreatedConstantIsRegisteredAndListed()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 CreateConstant(editor, "first constant", "0.25");
                 CreateConstant(editor, "second constant", "-2");
@@ -83,7 +61,7 @@ namespace Tests
             System.Console.SetIn(new StringReader("2 64\n"));
             try
             {
-                WithEditor(editor =>
+                Gui.WithEditor((editor, demo) =>
                 {
                     Label channel = Gui.Find<Label>(editor, "labelCurrentChannel");
                     MidiManager.Instance.StartListening();
@@ -109,7 +87,7 @@ namespace Tests
         [Fact]
         public void LinkedSignalDrivesTheTargetAndIsListedAfterRefresh()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 CreateConstant(editor, "mover", "0.6");
                 Gui.Select(editor, "listBoxSource", "mover");
@@ -125,7 +103,7 @@ namespace Tests
         [Fact]
         public void DeletedSignalIsGoneAndItsTargetsUnlinked()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 CreateConstant(editor, "doomed", "1");
                 CreateConstant(editor, "kept", "2");
@@ -143,7 +121,7 @@ namespace Tests
         [Fact]
         public void RenamedRecordingSourceShowsItsNewNameInBothLists()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 SignalManager.Instance.AddSource(new DelegateDataSource(() => 0f, "sensor"));
                 editor.UpdateSignalsAndTargets();
@@ -163,7 +141,7 @@ namespace Tests
         [Fact]
         public void TransformationIsAppliedAndFillsTheBoxesWhenSelected()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 CreateConstant(editor, "scaled", "0.25");
                 CreateConstant(editor, "plain", "1");
@@ -187,7 +165,7 @@ namespace Tests
         [Fact]
         public void ValueAtTheTypedTimeIsShownTransformed()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 SampledSignal ramp = new SampledSignal(new List<float> { 0f, 1f, 2f, 3f });
                 ramp.SamplingFrequency = 1f;
@@ -206,7 +184,7 @@ namespace Tests
         [Fact]
         public void ClonedSampledSignalIsListedAtOnce()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 SampledSignal original = new SampledSignal(new List<float> { 1f, 2f });
                 original.Description = "original";
@@ -225,7 +203,7 @@ namespace Tests
         [Fact]
         public void ExitClosesTheEditor()
         {
-            WithEditor(editor =>
+            Gui.WithEditor((editor, demo) =>
             {
                 MenuStrip menu = Gui.Find<MenuStrip>(editor, "editorMenuStrip");
                 ToolStripMenuItem file = (ToolStripMenuItem)menu.Items[0];

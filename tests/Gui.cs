@@ -84,6 +84,27 @@ namespace Tests
             return editor;
         }
 
+        /// <summary>
+        /// Opens the editor on a new demo composition, runs the test on the GUI thread and closes both.
+        /// </summary>
+        public static void WithEditor(Action<SignalEditorForm, DemoComposition> test)
+        {
+            Run(() =>
+            {
+                DemoComposition demo = NewDemo();
+                SignalEditorForm editor = Editor(demo);
+                try
+                {
+                    test(editor, demo);
+                }
+                finally
+                {
+                    editor.Close();
+                    demo.Dispose();
+                }
+            });
+        }
+
         public static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

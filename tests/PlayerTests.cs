@@ -57,26 +57,31 @@ namespace Tests
             Assert.Contains(SignalManager.Instance.GetTargets(), target => target.Description == "Halonen background: shift");
         }
 
+        /// <summary>
+        /// Links a new constant to the target and saves the composition as File > Save does.
+        /// </summary>
+        private static void SaveLinkedConstant(SignalEditorForm editor, Composition demo, string description, float value, string target)
+        {
+            ConstantSignal signal = new ConstantSignal(description, value);
+            SignalManager.Instance.AddSource(signal);
+            Gui.Target(target).TargetSignalName = signal.Name;
+            editor.SaveComposition(demo, DemoComposition.demoFilemame);
+        }
+
         [Fact]
         public void SavedCompositionLoadsWithItsSignalLinkedToItsTarget()
         {
-            Gui.Run(() =>
+            Gui.WithEditor((editor, demo) =>
             {
-                DemoComposition demo = Gui.NewDemo();
-                SignalEditorForm editor = Gui.Editor(demo);
-                ConstantSignal signal = new ConstantSignal("saved constant", 0.3f);
-                SignalManager.Instance.AddSource(signal);
-                Gui.Target("Intro texture: Center X").TargetSignalName = signal.Name;
-
-                editor.SaveComposition(demo, DemoComposition.demoFilemame);
+                SaveLinkedConstant(editor, demo, "saved constant", 0.3f, "Intro texture: Center X");
                 demo.Dispose();
+
                 Composition loaded = SignalEditorForm.LoadComposition(false);
 
                 Assert.IsType<DemoComposition>(loaded);
                 Signal relinked = SignalManager.Instance.GetSignal(Gui.Target("Intro texture: Center X").TargetSignalName);
                 Assert.Equal("saved constant", relinked.Description);
                 Assert.Equal(0.3f, Gui.Target("Intro texture: Center X").GetValue(0f));
-                editor.Close();
                 loaded.Dispose();
             });
         }
@@ -84,14 +89,9 @@ namespace Tests
         [Fact]
         public void ReloadSavesTheTemporaryFileAndLoadsTheSavedComposition()
         {
-            Gui.Run(() =>
+            Gui.WithEditor((editor, demo) =>
             {
-                DemoComposition demo = Gui.NewDemo();
-                SignalEditorForm editor = Gui.Editor(demo);
-                ConstantSignal signal = new ConstantSignal("reloaded constant", 0.4f);
-                SignalManager.Instance.AddSource(signal);
-                Gui.Target("Intro texture: Scale").TargetSignalName = signal.Name;
-                editor.SaveComposition(demo, DemoComposition.demoFilemame);
+                SaveLinkedConstant(editor, demo, "reloaded constant", 0.4f, "Intro texture: Scale");
                 string temporary = Path.Combine(Application.StartupPath, "Compositions", DemoComposition.demoTemporaryFilemame);
                 File.Delete(temporary);
 
@@ -101,7 +101,6 @@ namespace Tests
                 Assert.Equal(0.4f, Gui.Target("Intro texture: Scale").GetValue(0f));
                 Assert.Contains("Intro texture: Scale linked to reloaded constant",
                     Gui.Find<ListBox>(editor, "listBoxLinked").Items.Cast<string>());
-                editor.Close();
             });
         }
     }

@@ -1,11 +1,9 @@
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Graphics;
 using Synchronization.Recording;
 using Synchronization.Signals;
 using Synchronization.Signals.Transforms;
-using Synchronization.SignalEditor;
 using Synchronization.Sources;
 using Xunit;
 
@@ -42,10 +40,8 @@ namespace Tests
         [Fact]
         public void PlayButtonPlaysFromTheStartTimeAndTogglesToStop()
         {
-            Gui.Run(() =>
+            Gui.WithEditor((editor, demo) =>
             {
-                DemoComposition demo = Gui.NewDemo();
-                SignalEditorForm editor = Gui.Editor(demo);
                 Button play = Gui.Find<Button>(editor, "buttonPlay");
                 Gui.Type(editor, "textBoxStartTime", (demo.Length + 1f).ToString());
 
@@ -53,28 +49,25 @@ namespace Tests
                 Assert.Equal("Stop playing", play.Text);
                 Gui.Click(editor, "buttonPlay");
                 Assert.Equal("Play", play.Text);
-                editor.Close();
-                demo.Dispose();
             });
         }
 
         [Fact]
         public void PlayRecordsTheAddedSourceUntilStopped()
         {
-            Gui.Run(() =>
+            Gui.WithEditor((editor, demo) =>
             {
-                DemoComposition demo = Gui.NewDemo();
-                SignalEditorForm editor = Gui.Editor(demo);
+                Button play = Gui.Find<Button>(editor, "buttonPlay");
                 SignalManager.Instance.AddSource(new DelegateDataSource(() => 0.5f, "knob"));
                 editor.UpdateSignalsAndTargets();
                 Gui.Select(editor, "listBoxSource", "knob");
                 Gui.Click(editor, "buttonAddRecordingSource");
-                Assert.Equal("Start recording", Gui.Find<Button>(editor, "buttonPlay").Text);
+                Assert.Equal("Start recording", play.Text);
                 Gui.Type(editor, "textBoxStartTime", (demo.Length + 1f).ToString());
                 Gui.Type(editor, "textBoxSamplingFrequency", "100");
 
                 Gui.Click(editor, "buttonPlay");
-                Assert.Equal("Stop recording", Gui.Find<Button>(editor, "buttonPlay").Text);
+                Assert.Equal("Stop recording", play.Text);
                 Thread.Sleep(100);
                 Gui.Click(editor, "buttonPlay");
 
@@ -83,8 +76,6 @@ namespace Tests
                 Assert.Equal(100f, recording.SamplingFrequency);
                 Assert.InRange(recording.Count, 2, 30);
                 Assert.All(recording.SampleData, sample => Assert.Equal(0.5f, sample));
-                editor.Close();
-                demo.Dispose();
             });
         }
     }
