@@ -73,18 +73,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Shows the editor on a composition, as DemoApplication does in editor mode.
-        /// </summary>
-        public static SignalEditorForm Editor(Composition demo)
-        {
-            SignalEditorForm editor = new SignalEditorForm();
-            editor.SetComposition(Player, demo);
-            editor.UpdateSignalsAndTargets();
-            editor.Show();
-            return editor;
-        }
-
-        /// <summary>
         /// Opens the editor on a new demo composition, runs the test on the GUI thread and closes both.
         /// </summary>
         public static void WithEditor(Action<SignalEditorForm, DemoComposition> test)
@@ -92,7 +80,11 @@ namespace Tests
             Run(() =>
             {
                 DemoComposition demo = NewDemo();
-                SignalEditorForm editor = Editor(demo);
+                // Set up as DemoApplication does in editor mode.
+                SignalEditorForm editor = new SignalEditorForm();
+                editor.SetComposition(Player, demo);
+                editor.UpdateSignalsAndTargets();
+                editor.Show();
                 try
                 {
                     test(editor, demo);
