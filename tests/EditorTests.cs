@@ -85,7 +85,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LinkedSignalDrivesTheTargetAndIsListedAfterRefresh()
+        public void LinkedSignalDrivesTheTargetAndIsListed()
         {
             Gui.WithEditor((editor, demo) =>
             {
@@ -95,7 +95,6 @@ namespace Tests
                 Gui.Click(editor, "buttonLinkSignal");
 
                 Assert.Equal(0.6f, Gui.Target("Intro texture: Center X").GetValue(1f));
-                editor.UpdateSignalsAndTargets();
                 Assert.Contains("Intro texture: Center X linked to mover", Listed(editor, "listBoxLinked"));
             });
         }

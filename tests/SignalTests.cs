@@ -31,6 +31,7 @@ namespace Tests
             signal.Interpolation = SampledSignal.InterpolationMode.Step;
             Assert.Equal(10f, signal.GetValue(0.5f));
             Assert.Equal(20f, signal.GetValue(1.5f));
+            Assert.Equal(20f, signal.GetValue(2.5f));
             Assert.Equal(20f, signal.GetValue(5f));
         }
 

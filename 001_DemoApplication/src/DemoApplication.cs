@@ -68,6 +68,7 @@ namespace DemoApplication
                 else
                 {
                     // Nothing to do if composition doesn't exist and application is not in editor mode.
+                    TerminateApplication();
                     return;
                 }
             }
@@ -88,7 +89,7 @@ namespace DemoApplication
             }
 
             // Reached only with a composition present, because the null case without the editor
-            // returns early.
+            // terminates and returns early.
             demoComposition.Dispose();
             TerminateApplication();
         }
@@ -141,6 +142,7 @@ namespace DemoApplication
             if (file == null) return null;
 
             var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new CompositionBinder();
             Composition screen = null;
 
             try
@@ -184,6 +186,7 @@ namespace DemoApplication
             if (settings == null)
             {
                 // Exit if user has cancelled dialog.
+                TerminateApplication();
                 return false;
             }
             // The float cast keeps the fraction, e.g. 1920 / 1080 gives 1.777 instead of the

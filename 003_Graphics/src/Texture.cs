@@ -91,9 +91,9 @@ namespace Graphics
 
             //lock the bits of the texture
             Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-            // The bits are locked in the bitmap's own pixel format, so the formats chosen below
-            // must match that layout.
-            BitmapData bitmap_data = bitmap.LockBits(rect, ImageLockMode.ReadOnly, bitmap.PixelFormat);
+            // The bits are locked as 32-bit BGRA or 24-bit BGR, the two layouts uploaded below.
+            BitmapData bitmap_data = bitmap.LockBits(rect, ImageLockMode.ReadOnly, Image.IsAlphaPixelFormat(bitmap.PixelFormat) ?
+                PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
 
             //prepare for texture loading
             Gl.glBindTexture(textureType, textureName_);
@@ -103,7 +103,7 @@ namespace Graphics
             Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_WRAP_T, (int)Gl.GL_REPEAT);
 
             //assume alpha depending on bit depth
-            bool hasAlpha = (bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            bool hasAlpha = (bitmap_data.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             //select opengl parameters based on alpha value
             int internalFormat = hasAlpha ? Gl.GL_RGBA : Gl.GL_RGB;

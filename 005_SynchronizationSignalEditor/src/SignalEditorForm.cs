@@ -268,7 +268,7 @@ namespace Synchronization.SignalEditor
 			if (source is Signal)
 			{
 				target.TargetSignalName = source.Name;
-				UpdateSignalsAndTargets(false);
+				UpdateSignalsAndTargets();
 			}
 			else
 			{
@@ -314,7 +314,7 @@ namespace Synchronization.SignalEditor
 			SaveComposition(this._demo, "Default.composition");
 		}
 
-        public static Composition LoadComposition(bool showDialog)
+        public static Composition LoadComposition(bool showDialog, string filename = DemoComposition.demoFilemame)
         {
             Stream demoFile = null;
 			
@@ -348,7 +348,7 @@ namespace Synchronization.SignalEditor
             {
                 try
                 {
-                    demoFile = File.Open(path + "Default.composition", FileMode.Open);
+                    demoFile = File.Open(path + filename, FileMode.Open);
                 }
                 catch (Exception ex)
                 {
@@ -363,6 +363,7 @@ namespace Synchronization.SignalEditor
             }
 
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new CompositionBinder();
             Composition composition = null;
             try
             {
@@ -454,6 +455,11 @@ namespace Synchronization.SignalEditor
 		void ButtonCreateConstantClick(object sender, EventArgs e)
 		{
 			float value  = ReadTextBoxFloat(textBoxConstantValue);
+			if (float.IsNaN(value))
+			{
+				System.Windows.Forms.MessageBox.Show("Invalid constant value.");
+				return;
+			}
 			
 			Signal constant = new ConstantSignal(this.textBoxSignalDescription.Text, value);
 			SignalManager.Instance.AddSource(constant);
@@ -588,7 +594,7 @@ namespace Synchronization.SignalEditor
 			this.SaveComposition(_demo, "Temp.composition");
 			_demo.Dispose();
 			
-			_demo = LoadComposition(false);
+			_demo = LoadComposition(false, "Temp.composition");
 			_demo.ScreenAspect = screenAspect;
 			UpdateSignalsAndTargets();
 		}

@@ -120,6 +120,8 @@ namespace Graphics.Layers {
                 Gl.glBindTexture(sampler._texture.Type, sampler._texture.Name);
                 Gl.glUniform1i(id, sampler._textureUnitIndex);
             }
+            // Render draws with unit 0 and its texture coordinates.
+            Gl.glActiveTexture(Gl.GL_TEXTURE0);
         }
 
         // ***********
@@ -177,8 +179,13 @@ namespace Graphics.Layers {
             if (!disposed) {
                 try {
                     if (disposing) {
-                        _renderTexture.Dispose();
-                        _program.Dispose();
+                        // Both stay null until Init creates them.
+                        if (_renderTexture != null) {
+                            _renderTexture.Dispose();
+                        }
+                        if (_program != null) {
+                            _program.Dispose();
+                        }
                         foreach (TextureUnit glsl in samplers.Values) {
                             glsl._texture.Dispose();
                         }

@@ -135,6 +135,7 @@ namespace Graphics.Player
                     _continuePlaying = false;
                 }
             }
+            musicPlayer.Stop();
         } // function playingLoop
 
         // ****************************************************************
@@ -161,8 +162,10 @@ namespace Graphics.Player
             if (!disposed) {
                 disposed = true;
                 if (disposing) {
-                    // Throws if Init was never called, because the window is created only there.
-                    _window.Dispose();                    
+                    // The window is created only in Init.
+                    if (_window != null) {
+                        _window.Dispose();
+                    }
                 }
             } // if (! _disposed)
         } // Dispose()

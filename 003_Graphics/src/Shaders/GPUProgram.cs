@@ -45,8 +45,8 @@ namespace Graphics.Shaders
 
             for (int i = 0; i < sourcePaths.Length; ++i)
             {
-                // A file that cannot be read leaves -1 in its slot, and that value is still passed
-                // to the attach calls in CreateProgram.
+                // A file that cannot be read leaves -1 in its slot, which CreateProgram and
+                // Dispose pass over.
                 _shaders[i] = CreateShader(sourcePaths[i], Gl.GL_FRAGMENT_SHADER);   
             }
 
@@ -198,7 +198,10 @@ namespace Graphics.Shaders
             //attach program sources
             foreach (int shader in shaders)
             {
-                Gl.glAttachShader(ret, shader);
+                if (shader != -1)
+                {
+                    Gl.glAttachShader(ret, shader);
+                }
             }
 
             //link shader
@@ -211,9 +214,14 @@ namespace Graphics.Shaders
             Gl.glGetProgramiv(ret, Gl.GL_INFO_LOG_LENGTH, infoLength);
             int infoLength_ = infoLength[0];
 
-            // The link log is read here but never printed or checked.
             StringBuilder info = new StringBuilder(infoLength_);
             Gl.glGetProgramInfoLog(ret, infoLength_, charsWritten, info);
+
+            if (info.ToString() != "")
+            {
+                Console.WriteLine("Errors or warnings detected while linking:");
+                Console.WriteLine(info.ToString());
+            }
 
             return ret;
         }
@@ -239,10 +247,14 @@ namespace Graphics.Shaders
 
                 if (disposing)
                 {
-                    // Every shader in the array is detached and deleted before the program is
+                    // Every shader that was read is detached and deleted before the program is
                     // deleted, including the shared vertex shader.
                     foreach (int shader in _shaders)
                     {
+                        if (shader == -1)
+                        {
+                            continue;
+                        }
                         Gl.glDetachShader(_program, shader);
                         Gl.glDeleteShader(shader);
                     }

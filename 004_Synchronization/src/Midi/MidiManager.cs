@@ -163,7 +163,11 @@ namespace Synchronization.Midi
             // Update channel with new data
             // No idea what Data1 is? velocity?
             // No idea what "ChannelMessage.Data2" does in this Midi implementation
-            channelValues[_lastMidiChannel] = MidiChannelParameterToFloat(e.Message.Data2);
+            // Locked, as the render thread reads the table in GetChannelValue.
+            lock (channelValues)
+            {
+                channelValues[_lastMidiChannel] = MidiChannelParameterToFloat(e.Message.Data2);
+            }
             
             // Turn off waiting flag (used in Experiment class when waiting for a new channel to appear in the MIDI message)
             if (_waitingChannelMessage)
@@ -223,10 +227,13 @@ namespace Synchronization.Midi
         public float GetChannelValue(int channel)
         {
             // If key exists, return channel value
-            if (channelValues.ContainsKey(channel))
-                return channelValues[channel];
-            else
-                return invalidChannelValue;
+            lock (channelValues)
+            {
+                if (channelValues.ContainsKey(channel))
+                    return channelValues[channel];
+                else
+                    return invalidChannelValue;
+            }
         }
 
         #endregion
@@ -241,10 +248,12 @@ namespace Synchronization.Midi
 
         protected virtual void Dispose(bool disposing)
         {
-            // The disposed flag is never set here, so each call closes the device again.
+            // The device is closed once; after that Start and StopListening do nothing.
             if (!disposed) {
+                disposed = true;
                 if (_inDevice != null) {
                     _inDevice.Close();
+                    _inDevice = null;
                 }
             }
         }

@@ -206,13 +206,11 @@ namespace Synchronization.Signals
                     // Special-case of 1 with zero gradient
                     case InterpolationMode.Step:
 
-                        // Index is at end, return the first sample.
-                        // Next sample is interpolated between last and first sample.
+                        // Index is at end, return the last sample, as past the end.
                         // Class invariant: _sampleData non-empty => can dereference
                         // safely without further checks (above at the top of method)
                         if (index >= _sampleData.Count) {
-                            // At index equal to Count, Step wraps to the first sample.
-                            resSignal = _sampleData[0];
+                            resSignal = _sampleData[_sampleData.Count - 1];
                         } else {
                             resSignal = _sampleData[index];
                         }

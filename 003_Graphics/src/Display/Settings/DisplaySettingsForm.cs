@@ -68,7 +68,7 @@ namespace Graphics.Display.Settings {
             return dialog.GetDisplaySettings();
         }
 
-        private bool exit = false; //true after cancel is pressed
+        private bool exit = true; //false only after start is pressed
         public bool Exit { get {return this.exit;} } // Tell if exit was requested
 
         /// <summary>
