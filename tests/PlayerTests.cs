@@ -55,14 +55,15 @@ namespace Tests
                 {
                     // A 32-bit BMP loads as 32 bpp RGB, a GIF as 8 bpp indexed.
                     string filename = "red." + format;
+                    string path = GraphicsUtils.GetImageDirectory() + filename;
                     using (Bitmap red = new Bitmap(3, 2, PixelFormat.Format32bppRgb))
                     {
                         using (System.Drawing.Graphics canvas = System.Drawing.Graphics.FromImage(red))
                             canvas.Clear(Color.Red);
-                        red.Save(GraphicsUtils.GetImageDirectory() + filename, format);
+                        red.Save(path, format);
                     }
                     Texture texture = new Texture(filename, Gl.GL_TEXTURE_2D);
-                    File.Delete(GraphicsUtils.GetImageDirectory() + filename);
+                    File.Delete(path);
                     Assert.True(texture.ImageLoaded);
                     byte[] pixels = new byte[3 * 2 * 4];
                     Gl.glBindTexture(Gl.GL_TEXTURE_2D, texture.Name);

@@ -591,10 +591,10 @@ namespace Synchronization.SignalEditor
 		void ButtonReloadClick(object sender, EventArgs e)
 		{
 			float screenAspect = this._demo.ScreenAspect;
-			this.SaveComposition(_demo, "Temp.composition");
+			this.SaveComposition(_demo, DemoComposition.demoTemporaryFilemame);
 			_demo.Dispose();
 			
-			_demo = LoadComposition(false, "Temp.composition");
+			_demo = LoadComposition(false, DemoComposition.demoTemporaryFilemame);
 			_demo.ScreenAspect = screenAspect;
 			UpdateSignalsAndTargets();
 		}
