@@ -145,7 +145,7 @@ namespace Tests
             ConstantSignal signal = new ConstantSignal(description, value);
             SignalManager.Instance.AddSource(signal);
             Gui.Target(target).TargetSignalName = signal.Name;
-            editor.SaveComposition(demo, DemoComposition.demoFilemame);
+            editor.SaveComposition(demo, DemoComposition.demoFilename);
         }
 
         [Fact]
@@ -181,7 +181,7 @@ namespace Tests
         [Fact]
         public void CompositionFileOfAnotherTypeIsRefusedBeforeItIsCreated()
         {
-            string path = Path.Combine(Application.StartupPath, "Compositions", DemoComposition.demoFilemame);
+            string path = Path.Combine(Application.StartupPath, "Compositions", DemoComposition.demoFilename);
             using (FileStream file = File.Create(path))
                 new BinaryFormatter().Serialize(file, new Stranger());
             try
@@ -204,7 +204,7 @@ namespace Tests
                 ConstantSignal unsaved = new ConstantSignal("unsaved constant", 0.7f);
                 SignalManager.Instance.AddSource(unsaved);
                 Gui.Target("Intro texture: Rotation").TargetSignalName = unsaved.Name;
-                string temporary = Path.Combine(Application.StartupPath, "Compositions", DemoComposition.demoTemporaryFilemame);
+                string temporary = Path.Combine(Application.StartupPath, "Compositions", DemoComposition.demoTemporaryFilename);
                 File.Delete(temporary);
 
                 Gui.Click(editor, "buttonReload");

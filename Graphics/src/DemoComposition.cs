@@ -16,8 +16,8 @@ namespace Graphics
     [Serializable()]
     public class DemoComposition : Composition
     {
-        public const string demoFilemame = "Default.composition";
-        public const string demoTemporaryFilemame = "Temp.composition";
+        public const string demoFilename = "Default.composition";
+        public const string demoTemporaryFilename = "Temp.composition";
         /// <summary>
         /// Every shader layer renders into a render texture of this fixed size, whatever the screen
         /// resolution.

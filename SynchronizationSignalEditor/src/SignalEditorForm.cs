@@ -311,10 +311,10 @@ namespace Synchronization.SignalEditor
 
 		void SaveToolStripMenuItemClick(object sender, EventArgs e)
 		{
-			SaveComposition(this._demo, "Default.composition");
+			SaveComposition(this._demo, DemoComposition.demoFilename);
 		}
 
-        public static Composition LoadComposition(bool showDialog, string filename = DemoComposition.demoFilemame)
+        public static Composition LoadComposition(bool showDialog, string filename = DemoComposition.demoFilename)
         {
             Stream demoFile = null;
 			
@@ -591,10 +591,10 @@ namespace Synchronization.SignalEditor
 		void ButtonReloadClick(object sender, EventArgs e)
 		{
 			float screenAspect = this._demo.ScreenAspect;
-			this.SaveComposition(_demo, DemoComposition.demoTemporaryFilemame);
+			this.SaveComposition(_demo, DemoComposition.demoTemporaryFilename);
 			_demo.Dispose();
 			
-			_demo = LoadComposition(false, DemoComposition.demoTemporaryFilemame);
+			_demo = LoadComposition(false, DemoComposition.demoTemporaryFilename);
 			_demo.ScreenAspect = screenAspect;
 			UpdateSignalsAndTargets();
 		}
