@@ -29,7 +29,7 @@ namespace Synchronization.SignalEditor
 		private System.Windows.Forms.Button buttonReload;
 		private System.Windows.Forms.Label label13;
 		private System.Windows.Forms.CheckBox checkBoxPeriodic;
-		private System.Windows.Forms.TextBox textBox1;
+		private System.Windows.Forms.TextBox textBoxPeriodLength;
 		private System.Windows.Forms.Label label10;
 		private System.Windows.Forms.GroupBox groupBox5;
 		private System.Windows.Forms.Label labelSignalValue;
@@ -118,8 +118,7 @@ namespace Synchronization.SignalEditor
 
             float value = signal.GetValue(time);
             
-            string displayValue = "Value: " + signal.GetValue(time);
-            labelSignalValue.Text = displayValue;
+            labelSignalValue.Text = "Value: " + value;
             labelSignalValue.Update();
 		}
 
@@ -208,7 +207,7 @@ namespace Synchronization.SignalEditor
 				float samplingFrequency = ReadTextBoxFloat(textBoxSamplingFrequency);
 				if (float.IsNaN(samplingFrequency))
 				{
-					samplingFrequency = 30;
+					samplingFrequency = SampledSignal.defaultSamplingFrequency;
 				}
 				
 				recorder.StartRecording(samplingFrequency, GetStartTime());
@@ -288,7 +287,7 @@ namespace Synchronization.SignalEditor
 			{
 				return;
 			}
-			bool success = _player.SetDisplaySettings(settings);
+			_player.SetDisplaySettings(settings);
 		}
 
 
@@ -324,7 +323,6 @@ namespace Synchronization.SignalEditor
             if (showDialog == true)
             {
                 OpenFileDialog openDialog = new OpenFileDialog();
-                string subPath = Path.DirectorySeparatorChar + compositionSubdirectory + Path.DirectorySeparatorChar;
                 openDialog.InitialDirectory = path;
                 openDialog.Filter = "Composition files (*.composition)|*.composition|All files (*.*)|*.*";
                 openDialog.FilterIndex = 1;
@@ -678,7 +676,7 @@ namespace Synchronization.SignalEditor
 			this.labelSignalValue = new System.Windows.Forms.Label();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.label10 = new System.Windows.Forms.Label();
-			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.textBoxPeriodLength = new System.Windows.Forms.TextBox();
 			this.checkBoxPeriodic = new System.Windows.Forms.CheckBox();
 			this.label13 = new System.Windows.Forms.Label();
 			this.textBoxStartTime = new System.Windows.Forms.TextBox();
@@ -1087,7 +1085,7 @@ namespace Synchronization.SignalEditor
 			this.groupBox5.Controls.Add(this.label8);
 			this.groupBox5.Controls.Add(this.textBoxSignalTime);
 			this.groupBox5.Controls.Add(this.labelSignalValue);
-			this.groupBox5.Controls.Add(this.textBox1);
+			this.groupBox5.Controls.Add(this.textBoxPeriodLength);
 			this.groupBox5.Controls.Add(this.checkBoxPeriodic);
 			this.groupBox5.Controls.Add(this.label11);
 			this.groupBox5.Controls.Add(this.buttonRename);
@@ -1107,12 +1105,12 @@ namespace Synchronization.SignalEditor
 			this.label10.TabIndex = 19;
 			this.label10.Text = "Period length:";
 			// 
-			// textBox1
+			// textBoxPeriodLength
 			// 
-			this.textBox1.Location = new System.Drawing.Point(182, 78);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(100, 20);
-			this.textBox1.TabIndex = 18;
+			this.textBoxPeriodLength.Location = new System.Drawing.Point(182, 78);
+			this.textBoxPeriodLength.Name = "textBoxPeriodLength";
+			this.textBoxPeriodLength.Size = new System.Drawing.Size(100, 20);
+			this.textBoxPeriodLength.TabIndex = 18;
 			// 
 			// checkBoxPeriodic
 			// 
