@@ -74,46 +74,43 @@ namespace Graphics.Layers
 
         public override void Render()
         {
-            // Unused local variable.
-            float x = this._screenAspect;
+            float halfWidth = 1.0f;
+            float halfHeight = 1.0f;
 
-            float height = 1.0f;
-            float width = 1.0f;
-
-            // The quad's half-extents are passed as height on x and width on y. For example, with
-            // a screen aspect of 1.78 and an image aspect of 1.5, FillEdge gives 1.5 by 1.
+            // The quad's half-extents on x and y. For example, with a screen aspect of 1.78 and an
+            // image aspect of 1.5, FillEdge gives 1.5 by 1.
             switch (_displayMode)
             {
                 case ImageLayout.FillEdge:
-                    //if image is wider than the display, scale image's height up
-                    //and keep image's width attached to the screen edges
+                    //if the display is wider than the image, keep the image's height
+                    //attached to the screen edges and scale its width to its aspect
                     if (this._screenAspect > this._imageAspect)
                     {
-                        height = this._imageAspect;
-                        width = 1.0f;
+                        halfWidth = this._imageAspect;
+                        halfHeight = 1.0f;
                     }
-                    //if image is taller than display, scale image's width up
-                    //and keep image's height attached to the screen edges
+                    //if the image is wider than the display, keep the image's width
+                    //attached to the screen edges and scale its height to its aspect
                     else
                     {
-                        height = _screenAspect;
-                        width = _screenAspect / _imageAspect;
+                        halfWidth = _screenAspect;
+                        halfHeight = _screenAspect / _imageAspect;
                     }
                     break;
                 case ImageLayout.FillScreen:
-                    //if image is wider than the display, scale image's width up
-                    //and keep image's height attached to the screen edges
+                    //if the display is wider than the image, keep the image's width
+                    //attached to the screen edges and scale its height past them
                     if (this._screenAspect > this._imageAspect)
                     {
-                        height = this._screenAspect;
-                        width = _screenAspect / _imageAspect;
+                        halfWidth = this._screenAspect;
+                        halfHeight = _screenAspect / _imageAspect;
                     }
-                    //if image is taller than display, scale image's height up
-                    //and keep image's width attached to the screen edges
+                    //if the image is wider than the display, keep the image's height
+                    //attached to the screen edges and scale its width past them
                     else
                     {
-                        height = this._imageAspect;
-                        width = 1.0f;
+                        halfWidth = this._imageAspect;
+                        halfHeight = 1.0f;
                     }
                     break;
                 default:
@@ -133,10 +130,10 @@ namespace Graphics.Layers
             Gl.glBindTexture(Gl.GL_TEXTURE_2D, _texture.Name);
 
             Gl.glBegin(Gl.GL_QUADS);
-            Gl.glTexCoord2f(0, 0); Gl.glVertex2f(-height, -width);
-            Gl.glTexCoord2f(1, 0); Gl.glVertex2f(height, -width);
-            Gl.glTexCoord2f(1, 1); Gl.glVertex2f(height, width);
-            Gl.glTexCoord2f(0, 1); Gl.glVertex2f(-height, width);
+            Gl.glTexCoord2f(0, 0); Gl.glVertex2f(-halfWidth, -halfHeight);
+            Gl.glTexCoord2f(1, 0); Gl.glVertex2f(halfWidth, -halfHeight);
+            Gl.glTexCoord2f(1, 1); Gl.glVertex2f(halfWidth, halfHeight);
+            Gl.glTexCoord2f(0, 1); Gl.glVertex2f(-halfWidth, halfHeight);
             Gl.glEnd();
 
             Gl.glPopMatrix();

@@ -74,7 +74,7 @@ namespace Graphics.Shaders
 
             //get hold of parameter name string length for parameter read loop
             Gl.glGetProgramiv(_program, Gl.GL_ACTIVE_UNIFORM_MAX_LENGTH, tmp);
-            int MAX_NAME_LENGTH = tmp[0];
+            int maxNameLength = tmp[0];
 
             //parameter variables for loop
             int[] tmpLength = new int[1];
@@ -82,7 +82,7 @@ namespace Graphics.Shaders
             int[] tmpType = new int[1];
             // Sized from the longest active uniform name, so every name returned by the loop fits
             // in this builder.
-            StringBuilder tmpName = new StringBuilder(MAX_NAME_LENGTH);
+            StringBuilder tmpName = new StringBuilder(maxNameLength);
 
             //instantiate parameter lists
             _floatParameterNames = new List<string>();
@@ -91,7 +91,7 @@ namespace Graphics.Shaders
             //fill parameter lists
             for (int i = 0; i < paramCount; ++i)
             {
-                Gl.glGetActiveUniform(_program, i, MAX_NAME_LENGTH, tmpLength, tmpSize, tmpType, tmpName);
+                Gl.glGetActiveUniform(_program, i, maxNameLength, tmpLength, tmpSize, tmpType, tmpName);
 
                 // Only scalar float uniforms and 1D or 2D samplers are recorded; vectors, matrices
                 // and other sampler types are left out.
@@ -171,10 +171,9 @@ namespace Graphics.Shaders
             int[] charsWritten = new int[1];
 
             Gl.glGetShaderiv(shader, Gl.GL_INFO_LOG_LENGTH, infoLength);
-            int infoLength_ = infoLength[0];
 
-            StringBuilder info = new StringBuilder(infoLength_);
-            Gl.glGetShaderInfoLog(shader, infoLength_, charsWritten, info);
+            StringBuilder info = new StringBuilder(infoLength[0]);
+            Gl.glGetShaderInfoLog(shader, infoLength[0], charsWritten, info);
 
             // The log is printed but the shader id is returned either way, so a failed compile
             // does not stop construction.
@@ -190,32 +189,29 @@ namespace Graphics.Shaders
         private int CreateProgram(ICollection<int> shaders)
         {
 
-            int ret = -1;
-
             //create gpu program
-            ret = Gl.glCreateProgram();
+            int program = Gl.glCreateProgram();
 
             //attach program sources
             foreach (int shader in shaders)
             {
                 if (shader != -1)
                 {
-                    Gl.glAttachShader(ret, shader);
+                    Gl.glAttachShader(program, shader);
                 }
             }
 
             //link shader
-            Gl.glLinkProgram(ret);
+            Gl.glLinkProgram(program);
 
             //check for link success
             int[] infoLength = new int[1];
             int[] charsWritten = new int[1];
 
-            Gl.glGetProgramiv(ret, Gl.GL_INFO_LOG_LENGTH, infoLength);
-            int infoLength_ = infoLength[0];
+            Gl.glGetProgramiv(program, Gl.GL_INFO_LOG_LENGTH, infoLength);
 
-            StringBuilder info = new StringBuilder(infoLength_);
-            Gl.glGetProgramInfoLog(ret, infoLength_, charsWritten, info);
+            StringBuilder info = new StringBuilder(infoLength[0]);
+            Gl.glGetProgramInfoLog(program, infoLength[0], charsWritten, info);
 
             if (info.ToString() != "")
             {
@@ -223,7 +219,7 @@ namespace Graphics.Shaders
                 Console.WriteLine(info.ToString());
             }
 
-            return ret;
+            return program;
         }
 
         #endregion

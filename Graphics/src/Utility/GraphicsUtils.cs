@@ -49,10 +49,10 @@ namespace Graphics.Utility
             string currentDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
 
             //path to images
-            string shaders = string.Format("{0}Images{0}", Path.DirectorySeparatorChar);
+            string images = string.Format("{0}Images{0}", Path.DirectorySeparatorChar);
 
             //return image root path so that images may be loaded
-            return currentDirectory + shaders;
+            return currentDirectory + images;
         }
     }
 }
