@@ -113,8 +113,8 @@ namespace Graphics
 
         private ShaderLayer Shader( string description, float startTime, float endTime, string filename) {
             ShaderLayer shaderlayer = new ShaderLayer(description);
-            // The screen aspect is passed first here, but the image overload takes it as its first
-            // argument too; the argument orders differ.
+            // ShaderLayer.Init takes the file name before the screen aspect, the reverse of
+            // ImageLayer.Init.
             shaderlayer.Init(filename, ScreenAspect, rtWidth, rtHeight);
             _timeline.AddSequence(CreateSequenceFromLayer(shaderlayer, startTime, endTime));
             return shaderlayer;
@@ -125,7 +125,7 @@ namespace Graphics
             sequence.StartTime = startTime;
             sequence.EndTime = endTime;
             List<Layer> layerList = new List<Layer>();
-            layerList.Add((Layer)layer);
+            layerList.Add(layer);
             sequence.Layers = layerList;
             return sequence;
         }

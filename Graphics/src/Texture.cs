@@ -84,7 +84,7 @@ namespace Graphics
             //create and bind new texture
             int[] tmp = new int[1];
             Gl.glGenTextures(1, tmp);
-            int textureName_ = tmp[0];
+            textureName = tmp[0];
 
             //flip the image
             bitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
@@ -96,11 +96,11 @@ namespace Graphics
                 PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
 
             //prepare for texture loading
-            Gl.glBindTexture(textureType, textureName_);
-            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_MIN_FILTER, (int)Gl.GL_LINEAR);
-            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_MAG_FILTER, (int)Gl.GL_LINEAR);
-            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_WRAP_S, (int)Gl.GL_REPEAT);
-            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_WRAP_T, (int)Gl.GL_REPEAT);
+            Gl.glBindTexture(textureType, textureName);
+            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_MIN_FILTER, Gl.GL_LINEAR);
+            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_MAG_FILTER, Gl.GL_LINEAR);
+            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_WRAP_S, Gl.GL_REPEAT);
+            Gl.glTexParameteri(textureType, Gl.GL_TEXTURE_WRAP_T, Gl.GL_REPEAT);
 
             //assume alpha depending on bit depth
             bool hasAlpha = (bitmap_data.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -140,14 +140,11 @@ namespace Graphics
             }
 
             //get the image aspect
-            aspect = (float)bitmap.Width / (float)bitmap.Height;
+            aspect = (float)bitmap.Width / bitmap.Height;
 
             //unlock and dispose
             bitmap.UnlockBits(bitmap_data);
             bitmap.Dispose();
-
-            //assign new texture name, set loaded bool
-            textureName = textureName_;
 
             return true;
         }
@@ -177,8 +174,6 @@ namespace Graphics
             try
             {
                 bitmap = new Bitmap(filename);
-                PixelFormat format = bitmap.PixelFormat;
-                bool hasAlpha = Image.IsAlphaPixelFormat(bitmap.PixelFormat);
             }
             catch (ArgumentException e)
             {

@@ -56,12 +56,8 @@ namespace Graphics.Display
 
             _initialized = true;
 
-            //get fullscreen mode and size
-            const int fullscreen = Glfw.GLFW_FULLSCREEN;
-            const int window = Glfw.GLFW_WINDOW;
-
             //set window parameters from settings
-            int windowStyle = settings.fullscreen ? fullscreen : window;
+            int windowStyle = settings.fullscreen ? Glfw.GLFW_FULLSCREEN : Glfw.GLFW_WINDOW;
             int width = settings.displayMode.Width;
             int height = settings.displayMode.Height;
 
@@ -92,7 +88,7 @@ namespace Graphics.Display
 
             // For 1920 by 1080 this gives 1.777..., so the view spans x from -1.78 to 1.78 and y
             // from -1 to 1.
-            _aspect = (float)width / (float)height;
+            _aspect = (float)width / height;
             Gl.glViewport(0, 0, width, height);
             // Multiplies into whatever matrix is current, so repeated calls to Init stack these
             // projections.

@@ -54,7 +54,7 @@ namespace Graphics.Layers {
             string[] shaders = new string[1];
             // The shader path is built by joining the shader directory and the file name as
             // strings, with nothing inserted between them.
-            shaders[0] = @GraphicsUtils.GetShaderDirectory() + shaderFilename;
+            shaders[0] = GraphicsUtils.GetShaderDirectory() + shaderFilename;
             _program = new GPUProgram(shaders);           
             CreateTargets();
 

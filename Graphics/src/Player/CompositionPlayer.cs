@@ -86,13 +86,9 @@ namespace Graphics.Player
         /// and play them sequentially. Calls the renderer, which again calls
         /// the composition to render its layers.
         /// </summary>
-        /// <param name="compositionObj">The composition to play.</param>
+        /// <param name="composition">The composition to play.</param>
         /// <param name="startPosition">The time on the composition's timeline to start playback from.</param>
-        private void PlayingLoop(Object compositionObj, float startPosition) {
-            // Takes an object and casts it, so passing anything other than a Composition throws
-            // InvalidCastException.
-            Composition composition = (Composition)compositionObj;
-
+        private void PlayingLoop(Composition composition, float startPosition) {
             // The variable which holds the time from the beginning of the playback is used
             // when there's an offset to deal with, i.e. when testin the composition at some
             // point instead of from the begining. Here we also get the length of the composition.

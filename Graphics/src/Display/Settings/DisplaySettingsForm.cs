@@ -80,7 +80,7 @@ namespace Graphics.Display.Settings {
             // Obtain all possible display modes and populate the listbox with them.
             Glfw.GLFWvidmode[] modes = new Glfw.GLFWvidmode[100];
             // At most 100 modes are read into a fixed buffer.
-            Glfw.glfwGetVideoModes(modes, 100);
+            Glfw.glfwGetVideoModes(modes, modes.Length);
             VideoModeSettings setting = null;
             int defaultIndex = 0;
             foreach (Glfw.GLFWvidmode mode in modes) {
@@ -129,7 +129,7 @@ namespace Graphics.Display.Settings {
                 return null;
             }
             bool fullscreen = checkBoxFullscreen.Checked;
-            bool multisampling = false; ;
+            bool multisampling = false;
 
             return new RenderingSettings(videoMode.VideoMode, fullscreen, multisampling);
         }
