@@ -143,11 +143,11 @@ namespace DemoApplication
 
             var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             formatter.Binder = new CompositionBinder();
-            Composition screen = null;
+            Composition composition = null;
 
             try
             {
-                screen = (Composition)formatter.Deserialize(file);
+                composition = (Composition)formatter.Deserialize(file);
             }
             catch (Exception e)
             {
@@ -161,7 +161,7 @@ namespace DemoApplication
                 file.Close();
             }
 
-            return screen;
+            return composition;
         }
 
 

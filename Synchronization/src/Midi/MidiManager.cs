@@ -179,7 +179,7 @@ namespace Synchronization.Midi
         /// </summary>
         private float MidiChannelParameterToFloat(int data)
         {
-            return (data)/((float)128);
+            return data / 128f;
         }
 
         /// <summary>

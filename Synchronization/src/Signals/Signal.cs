@@ -61,7 +61,7 @@ namespace Synchronization.Signals
         public abstract float GetUntransformedValue(float time);
 
         /// <summary>
-        /// Zero unless a subclass assigns _length; only SampledSignal does in the shown code.
+        /// Zero unless a subclass assigns _length; only SampledSignal does.
         /// </summary>
         public float Length
         {
