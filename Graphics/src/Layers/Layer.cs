@@ -15,7 +15,7 @@ namespace Graphics.Layers {
 
         // ********************************************************************
         /// <summary>
-        /// Updates the ContentLayer using the given time.
+        /// Updates the layer using the given time.
         /// </summary>
         /// <param name="time">The current time.</param>
         /// <remarks>Override this in derived classes.</remarks>

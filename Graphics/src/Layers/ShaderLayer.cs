@@ -186,8 +186,8 @@ namespace Graphics.Layers {
                         if (_program != null) {
                             _program.Dispose();
                         }
-                        foreach (TextureUnit glsl in samplers.Values) {
-                            glsl._texture.Dispose();
+                        foreach (TextureUnit unit in samplers.Values) {
+                            unit._texture.Dispose();
                         }
                     }
                 } finally {
