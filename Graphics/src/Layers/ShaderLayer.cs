@@ -96,8 +96,6 @@ namespace Graphics.Layers {
                 SignalTarget target = new SignalTarget(this.Description + ": " + parameter);
                 SignalManager.Instance.AddTarget(target); // Add to manager singleton.
                 int id = Gl.glGetUniformLocation(_program.ProgramName, parameter);
-                // A uniform the driver optimised away has location -1; a second such uniform makes
-                // Add throw on the duplicate key.
                 parameterTargets.Add(id, target);
             }
         }
